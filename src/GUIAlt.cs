@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+public class GUIAlt : MonoBehaviour
+{
+    public Material GreenMaterial;
+    public Material RedMaterial;
+
+	void FixedUpdate ()
+	{
+	    if (Master.ActiveLevel.CurrentStep.AltLimit > 0f)
+	    {
+            if (Master.ActiveLevel.ActiveAereo.Altitude > Master.ActiveLevel.CurrentStep.AltLimit)
+            {
+                ((GUIText)guiText).material = RedMaterial;
+            }
+            else
+            {
+                ((GUIText) guiText).material = GreenMaterial;
+            }
+        }
+	    else
+	    {
+            ((GUIText)guiText).material = GreenMaterial;
+        }
+        
+
+        ((GUIText)guiText).text = String.Format("{0:#,##0}", ((Master.ActiveLevel.ActiveAereo.Altitude / 0.3048f)));
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class GUIDistance : MonoBehaviour
+{
+    private float timeLeft;
+    public float UpdateInterval = 0.5f;
+
+	void Start () 
+    {
+        timeLeft = UpdateInterval;
+    }
+
+    void FixedUpdate () 
+    {
+        if (timeLeft <= 0.0) 
+        {
+            timeLeft = UpdateInterval;
+
+            if(Master.ActiveLevel.ActiveAereo == null || Master.ActiveLevel == null || Master.ActiveLevel.RadarCurrentTarget == null)
+            {
+                return;
+            }
+            
+            var own = Master.ActiveLevel.ActiveAircraft.transform;            
+            var target = Master.ActiveLevel.RadarCurrentTarget;
+
+            Vector3 v = own.position;
+            Vector3 t = target.position;
+
+            var distance = Vector3.Distance(v, t);
+
+            ((GUIText)guiText).text = string.Format("{0:0.0}", (distance / 1852f));
+        }
+        else
+        {
+            this.timeLeft -= Time.deltaTime;
+        }
+    }
+}
