@@ -23,7 +23,7 @@ public class MenuBackground : MenuBase
         base.Update();
 
         // Follow Delay Title
-        if (this.WindowState == WindowStates.Shown && this.AutoHideDelay > 0)
+        if (this.WindowState == eMenuWindowState.Active && this.AutoHideDelay > 0)
         {
             this.TimeLeft -= Time.deltaTime;
             if (this.TimeLeft <= 0)

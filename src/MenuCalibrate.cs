@@ -85,7 +85,7 @@ public class MenuCalibrate : MenuBase
 	{
 		base.Update ();
 
-		if (WindowState != WindowStates.Shown)
+		if (WindowState != eMenuWindowState.Active)
 			return;
 
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("joystick button 3")) {

@@ -21,7 +21,7 @@ public class MenuCalibrateInGame : ViewBase
 			case "btnOk":
 				// Hide calibrate view
 				this.Hide(false);
-				this.Master.Paused = false;
+				Master.Paused = false;
 				action = string.Empty;
 				break;
 			case "btnBack":
@@ -61,7 +61,7 @@ public class MenuCalibrateInGame : ViewBase
 			if (GUILayout.Button("OK")) {
 				// Hide calibrate view
 				this.Hide(false);
-				this.Master.Paused = false;
+				Master.Paused = false;
 			}
 			GUILayout.Space(Master.ActiveGuiSet.Margin);
 			GUILayout.EndHorizontal();
@@ -77,7 +77,7 @@ public class MenuCalibrateInGame : ViewBase
 	{
 		base.Update ();
 
-		if (WindowState != WindowStates.Shown)
+		if (WindowState != eMenuWindowState.Active)
 			return;
 
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("joystick button 3")) {

@@ -97,7 +97,7 @@ public class MenuCredits : MenuBase
 	{
 		base.Update ();
 
-		if (WindowState != WindowStates.Shown)
+		if (WindowState != eMenuWindowState.Active)
 			return;
 
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("joystick button 3")) {

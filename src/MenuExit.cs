@@ -63,7 +63,7 @@ public class MenuExit : MenuBase
 	{
 		base.Update();
 
-		if(WindowState != eWindowState.IDLE) return;
+		if(WindowState != eMenuWindowState.Active) return;
 		
 		if(Input.GetKeyDown(KeyCode.RightArrow))
 		{

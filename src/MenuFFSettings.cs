@@ -175,7 +175,7 @@ public class MenuFFSettings : MenuBase
 	{
 		base.Update();
 
-		if(WindowState != eWindowState.IDLE) return;
+		if(WindowState != eMenuWindowState.Active) return;
 		
 		if(Input.GetKeyDown(KeyCode.DownArrow))
 		{

@@ -108,7 +108,7 @@ public class MenuFreeFlight : MenuBase
 	{
 		base.Update();
 
-		if(WindowState != eWindowState.IDLE) return;
+		if(WindowState != eMenuWindowState.Active) return;
 		
 		if(Input.GetKeyDown(KeyCode.DownArrow))
 		{

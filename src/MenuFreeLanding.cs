@@ -98,7 +98,7 @@ public class MenuFreeLanding : MenuBase
         base.Update();
         
         // Only process input if the menu is visible
-        if (this.WindowState != MenuState.Show)
+        if (this.WindowState != eMenuWindowState.Active)
             return;
             
         // Handle gamepad/keyboard input

@@ -103,7 +103,7 @@ public class MenuLearn : MenuBase
         base.Update();
         
         // Only process input if the menu is visible
-        if (this.WindowState != MenuState.Show)
+        if (this.WindowState != eMenuWindowState.Active)
             return;
             
         // Handle gamepad/keyboard input

@@ -163,7 +163,7 @@ public class MenuOptions : MenuBase
     {
         base.Update();
 
-        if (this.WindowState != FSM.Stato.Attivo)
+        if (this.WindowState != eMenuWindowState.Active)
         {
             return;
         }

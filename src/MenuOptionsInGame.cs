@@ -127,7 +127,7 @@ public class MenuOptionsInGame : ViewBase
     {
         base.Update();
 
-        if (this.WindowState != FSM.Stato.Attivo)
+        if (this.WindowState != eMenuWindowState.Active)
         {
             return;
         }
