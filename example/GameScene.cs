@@ -33,7 +33,7 @@ public static class GameScene
             BuildLevel("Learn", false, false, eMedalMode.None, 0f, settings),
             BuildLevel("LearnCarrier", true, true, eMedalMode.None, 0f, settings),
             BuildLevel("Mission1", true, false, eMedalMode.CarrierLandingDriven, 0f, settings),
-            BuildLevel("Mission2", true, false, eMedalMode.CarrierLandingDriven, 300f, settings),
+            BuildLevel("Mission2", true, false, eMedalMode.CarrierLandingDriven, 100f, settings),
             BuildLevel("Mission3", true, true, eMedalMode.CarrierLandingDriven, 300f, settings),
             BuildLevel("Mission4", true, true, eMedalMode.CarrierLandingDriven, 200f, settings),
             BuildLevel("Mission5", true, false, eMedalMode.CarrierLandingDriven, 150f, settings),

@@ -231,6 +231,8 @@ public class MenuTests
         game.Do("click CALIBRATE", "wait 2");
         Assert.Equal(0f, InputHelper.GetPitch(), 3);
         Assert.Equal(level, game.Controls.First(c => c.Kind == "box").Position.Value.height, 0);
+        game.Restart().Do("tilt 45");
+        Assert.Equal(0f, InputHelper.GetPitch(), 3);
     }
 
     [Fact]
