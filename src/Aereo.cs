@@ -32,6 +32,7 @@ public class Aereo : MonoBehaviour
     private float heading;
     private float roll;
     private float gearTimeLeft;
+    private bool carrier;
 
     /// <summary>
     /// Metri sul livello del mare
@@ -50,6 +51,7 @@ public class Aereo : MonoBehaviour
     {
         pitch = -transform.eulerAngles.x;
         heading = transform.eulerAngles.y;
+        carrier = Master.FindInChildrens(Master.ActiveLevel.RadarCurrentTarget, "Wire1") != null;
     }
 
     public void SetPotenza(float p)
@@ -122,7 +124,6 @@ public class Aereo : MonoBehaviour
     private void Touchdown(float sinkRate)
     {
         Transform target = Master.ActiveLevel.RadarCurrentTarget;
-        bool carrier = Master.FindInChildrens(target, "Wire1") != null;
         Vector3 d = transform.position - target.position;
         bool overDeck = Mathf.Abs(d.x) < (carrier ? CarrierDeckWidth : RunwayWidth) / 2f && Mathf.Abs(d.z) < (carrier ? CarrierDeckLength : RunwayLength) / 2f;
 
