@@ -10,6 +10,11 @@ using UnityEngine.Scripting;
 
 public sealed class Game
 {
+    /// <summary>
+    /// The saved wind setting at 0: the aircraft flies its glide path undrifted.
+    /// </summary>
+    public const string NoWind = "SettingsWind\tf:0";
+
     private readonly StringWriter output = new StringWriter();
 
     /// <summary>

@@ -6,8 +6,6 @@ using Xunit;
 
 public class LevelTests
 {
-    private const string NoWind = "SettingsWind\tf:0";
-
     [Fact]
     public void EachLevelStartsWithItsHudItsTimeAndTheAircraftOnTheCatapultOrFlying()
     {
@@ -99,7 +97,7 @@ public class LevelTests
     [Fact]
     public void TheAltimeterShowsFeetAndTurnsRedAboveTheStepsLimit()
     {
-        Game game = new Game("LevelReached\ti:2", NoWind).Play("Missions", "Mission 2");
+        Game game = new Game("LevelReached\ti:2", Game.NoWind).Play("Missions", "Mission 2");
         GUIText alt = game.Hud<GUIAlt>().guiText;
         Assert.Equal(string.Format("{0:#,##0}", game.Aereo.Altitude / 0.3048f), alt.text);
         Assert.Equal("Green", alt.material.name);
@@ -112,7 +110,7 @@ public class LevelTests
     [Fact]
     public void TheDistanceToTheTargetShowsInNauticalMilesEveryHalfSecond()
     {
-        Game game = new Game(NoWind).Play("Free Landing", "Random");
+        Game game = new Game(Game.NoWind).Play("Free Landing", "Random");
         GUIText distance = game.Hud<GUIDistance>().guiText;
         string shown = distance.text;
         Assert.Equal(Vector3.Distance(game.Aereo.transform.position, Master.ActiveLevel.RadarCurrentTarget.position) / 1852f, float.Parse(shown), 1);
@@ -143,7 +141,7 @@ public class LevelTests
     [Fact]
     public void TheHudCameraStaysCentredAndRollsAndPitchesWithTheAircraft()
     {
-        Game game = new Game(NoWind).Play("Learn", "Airbase").Do("hold RightArrow 1", "hold UpArrow 0.5");
+        Game game = new Game(Game.NoWind).Play("Learn", "Airbase").Do("hold RightArrow 1", "hold UpArrow 0.5");
         Camera camera = game.Hud<CameraHud>().camera;
         Assert.Equal("(200, 90, 400, 300)", camera.pixelRect.ToString());
         Vector3 aircraft = game.Aereo.transform.eulerAngles;
@@ -154,7 +152,7 @@ public class LevelTests
     [Fact]
     public void OnAPhoneTheHudAnswersTouchesAndTheAircraftTheTilt()
     {
-        Game game = new Game(NoWind).Do("platform Android").Play("Learn", "Airbase");
+        Game game = new Game(Game.NoWind).Do("platform Android").Play("Learn", "Airbase");
         game.Do("touch 1 began 50 100", "touch 1 moved 50 260", "touch 2 began 750 50", "touch 2 moved 750 0", "wait 0.5");
         Assert.Equal(1f, game.Hud<GUIThrottle>().Potenza);
         Assert.Equal(1f, game.Aereo.AirBrake);

@@ -6,12 +6,10 @@ using Xunit;
 
 public class ViewTests
 {
-    private const string NoWind = "SettingsWind\tf:0";
-
     [Fact]
     public void EscapePausesTheLevelAndEscapeAgainResumesIt()
     {
-        Game game = new Game(NoWind).Play("Learn", "Airbase").Do("key Escape", "wait 0.1");
+        Game game = new Game(Game.NoWind).Play("Learn", "Airbase").Do("key Escape", "wait 0.1");
         Assert.True(game.Shows("Restart"));
         float time = Master.ActiveLevel.LevelTime;
         Vector3 position = game.Aereo.transform.position;
@@ -102,7 +100,7 @@ public class ViewTests
     [Fact]
     public void ALandingWinsSavesTheTimeOpensTheNextMissionAndCountsTheWings()
     {
-        Game game = new Game(NoWind).Play("Missions", "Mission 1").Do("key joystick button 1", "wait 20");
+        Game game = new Game(Game.NoWind).Play("Missions", "Mission 1").Do("key joystick button 1", "wait 20");
         Assert.Equal(eAereoState.LANDED, game.Aereo.Stato);
         Assert.Equal(eGameState.WIN, Master.GameState);
         Assert.True(game.Shows(" SECOND WIRE! GOLD SILVER WINGS") && game.Shows("WingsGold"));
@@ -120,7 +118,7 @@ public class ViewTests
     [Fact]
     public void ACrashLosesSavesNothingAndVibrates()
     {
-        Game game = new Game(NoWind).Play("Missions", "Mission 1").Do("hold DownArrow 3", "wait 5");
+        Game game = new Game(Game.NoWind).Play("Missions", "Mission 1").Do("hold DownArrow 3", "wait 5");
         Assert.Equal(eAereoState.CRASHED, game.Aereo.Stato);
         Assert.Equal(eGameState.LOSE, Master.GameState);
         Assert.True(game.Shows("Mission Failed"));
@@ -129,7 +127,7 @@ public class ViewTests
         Assert.Equal(1, Master.LevelReached);
         Assert.Equal(0, Master.WingsGoldToday + Master.WingsSilverToday);
 
-        game = new Game(NoWind, "Vibration\ti:0").Play("Missions", "Mission 1").Do("hold DownArrow 3", "wait 5");
+        game = new Game(Game.NoWind, "Vibration\ti:0").Play("Missions", "Mission 1").Do("hold DownArrow 3", "wait 5");
         Assert.True(game.Shows("Mission Failed"));
         Assert.DoesNotContain("Handheld.Vibrate", game.Output);
     }
