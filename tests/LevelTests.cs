@@ -152,7 +152,11 @@ public class LevelTests
     [Fact]
     public void OnAPhoneTheHudAnswersTouchesAndTheAircraftTheTilt()
     {
-        Game game = new Game(Game.NoWind).Do("platform Android").Play("Learn", "Airbase");
+        Game game = new Game(Game.NoWind).Do("platform Android").Play("Learn", "Carrier");
+        game.Do("touch 0 began 400 300", "touch 0 ended 400 300", "wait 0.5");
+        Assert.Equal(eAereoState.LANCIOPRONTO, game.Aereo.Stato);
+        game.Do("touch 0 began 400 50", "touch 0 ended 400 50", "wait 0.5");
+        Assert.Equal(eAereoState.RUNNING, game.Aereo.Stato);
         game.Do("touch 1 began 50 100", "touch 1 moved 50 260", "touch 2 began 750 50", "touch 2 moved 750 0", "wait 0.5");
         Assert.Equal(1f, game.Hud<GUIThrottle>().Potenza);
         Assert.Equal(1f, game.Aereo.AirBrake);
@@ -161,7 +165,7 @@ public class LevelTests
         Assert.Equal(1f, game.Hud<GUIThrottle>().Potenza);
 
         game.Do("touch 3 began 600 50", "touch 3 ended 600 50");
-        Assert.Equal(eGearState.GOINGDOWN, game.Aereo.LandingGearState);
+        Assert.Equal(eGearState.GOINGUP, game.Aereo.LandingGearState);
         float altitude = game.Aereo.Altitude;
         game.Do("tilt 20", "wait 2");
         Assert.True(game.Aereo.Altitude > altitude + 20f);

@@ -95,6 +95,12 @@ namespace UnityEngine.Scripting
         {
             Input.Touches.RemoveAll(t => t.fingerId == fingerId);
             Input.Touches.Add(new Touch { fingerId = fingerId, phase = phase, position = new Vector2(x, y) });
+            // as the engine does on a phone, a touch is also the mouse for the GUI
+            Mouse(x, y);
+            if (phase == TouchPhase.Began || phase == TouchPhase.Ended)
+            {
+                Key("mouse 0", phase == TouchPhase.Began);
+            }
         }
 
         public static void Acceleration(Vector3 acceleration)
