@@ -125,7 +125,7 @@ namespace UnityEngine.Scripting
             return GUI.Drawn.OrderByDescending(c => c.Depth).ToList();
         }
 
-        /// <summary>The screen of the last frame: controls, GUI texts and textures, render settings and sound.</summary>
+        /// <summary>The screen of the last frame: controls, GUI texts with their material, textures, cameras, render settings and sound.</summary>
         public static string Describe()
         {
             StringBuilder screen = new StringBuilder();
@@ -141,7 +141,12 @@ namespace UnityEngine.Scripting
                     GUITexture texture = component as GUITexture;
                     if (text != null && text.enabled)
                     {
-                        screen.AppendLine("text " + text.name + ": " + text.text);
+                        screen.AppendLine("text " + text.name + ": " + text.text + (text.material == null ? string.Empty : " (" + text.material.name + ")"));
+                    }
+                    Camera camera = component as Camera;
+                    if (camera != null && camera.enabled)
+                    {
+                        screen.AppendLine(string.Format("camera {0} at {1} angles {2}", camera.name, camera.pixelRect, camera.transform.eulerAngles));
                     }
                     if (texture != null && texture.enabled)
                     {
