@@ -143,14 +143,14 @@ namespace UnityEngine.Scripting
                     {
                         screen.AppendLine("text " + text.name + ": " + text.text + (text.material == null ? string.Empty : " (" + text.material.name + ")"));
                     }
+                    if (texture != null && texture.enabled)
+                    {
+                        screen.AppendLine(string.Format("texture {0} alpha {1:0.00} inset {2}", texture.name, texture.color.a, texture.pixelInset));
+                    }
                     Camera camera = component as Camera;
                     if (camera != null && camera.enabled)
                     {
                         screen.AppendLine(string.Format("camera {0} at {1} angles {2}", camera.name, camera.pixelRect, camera.transform.eulerAngles));
-                    }
-                    if (texture != null && texture.enabled)
-                    {
-                        screen.AppendLine(string.Format("texture {0} alpha {1:0.00} inset {2}", texture.name, texture.color.a, texture.pixelInset));
                     }
                     AudioSource source = component as AudioSource;
                     if (source != null && source.isPlaying)
