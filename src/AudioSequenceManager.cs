@@ -77,10 +77,12 @@ public class AudioSequenceManager : MonoBehaviour
     /// <param name="index"></param>
     public void Play(string sequenceID, int index)
     {
-        currentAudioSequence = this.AudioSequences.FirstOrDefault(a => a.ID == sequenceID);
+        AudioSequence audioSequence = this.AudioSequences.FirstOrDefault(a => a.ID == sequenceID);
 
-        if (currentAudioSequence != null)
+        if (audioSequence != null)
         {
+            currentAudioSequence = audioSequence;
+
             if (currentAudioSequence.Clips.Length > index)
             {
                 //Campiono è per playliste con un solo file in riproduzione, evito chiamate ripetute di play()

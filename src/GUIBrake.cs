@@ -109,7 +109,7 @@ public class GUIBrake : MonoBehaviour
                             fingerId = tc.fingerId;
                         }
                     }
-                    else if (tc.phase == TouchPhase.Ended)
+                    else if (tc.phase == TouchPhase.Ended || tc.phase == TouchPhase.Canceled)
                     {
                         if (fingerId == tc.fingerId)
                         {

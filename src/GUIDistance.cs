@@ -16,7 +16,7 @@ public class GUIDistance : MonoBehaviour
         {
             timeLeft = UpdateInterval;
 
-            if(Master.ActiveLevel.ActiveAereo == null || Master.ActiveLevel == null || Master.ActiveLevel.RadarCurrentTarget == null)
+            if(Master.ActiveLevel == null || Master.ActiveLevel.ActiveAereo == null || Master.ActiveLevel.RadarCurrentTarget == null)
             {
                 return;
             }

@@ -102,6 +102,7 @@ public class GUIThrottle : MonoBehaviour {
 						break;
 					
 				case TouchPhase.Ended:
+				case TouchPhase.Canceled:
 						if (fingerId == touch.fingerId) {
 							targetA1 = 0.1F;
 							targetA2 = 0.2F;

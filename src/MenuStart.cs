@@ -47,7 +47,7 @@ public class MenuStart : MenuBase
 	{
 		GUI.depth = -15;
 		
-		if (CurrentStep > 0)
+		if (CurrentStep > 0 && Event.current.type == EventType.Repaint)
 		{
 			TimeElapsed += Time.deltaTime * Speed;
 		}

@@ -17,7 +17,7 @@ public class LevelTests
 
         game.Restart().Play("Learn", "Airbase");
         float z = game.Aereo.transform.position.z;
-        game.Do("wait 1");
+        game.Do("wait 1.5");
         Assert.Equal(eAereoState.RUNNING, game.Aereo.Stato);
         Assert.True(game.Aereo.transform.position.z > z + 50f);
         Assert.True(Master.ActiveLevel.LevelTime > 2f);

@@ -83,8 +83,10 @@ public class MenuTests
         Assert.True(game.Shows("LOADING..."));
         Assert.True(game.Control("Curtain").Position.Value.y < 450f);
         Assert.Null(Master.ActiveLevel);
+        game.Do("wait 0.6");
+        Assert.Null(Master.ActiveLevel);
 
-        game.Do("wait 1");
+        game.Do("wait 0.4");
         Assert.Equal("Learn", Master.ActiveLevel.name);
         Assert.Equal(eGameState.PLAYING, Master.GameState);
         Assert.False(game.Shows("Airbase"));

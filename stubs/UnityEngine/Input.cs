@@ -19,7 +19,8 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended
+        Ended,
+        Canceled
     }
 
     public struct Touch
@@ -96,7 +97,7 @@ namespace UnityEngine
         {
             Down.Clear();
             Up.Clear();
-            Touches.RemoveAll(t => t.phase == TouchPhase.Ended);
+            Touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
             for (int i = 0; i < Touches.Count; i++)
             {
                 Touches[i] = new Touch { fingerId = Touches[i].fingerId, phase = TouchPhase.Stationary, position = Touches[i].position };

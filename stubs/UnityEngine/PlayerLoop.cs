@@ -97,7 +97,7 @@ namespace UnityEngine.Scripting
             Input.Touches.Add(new Touch { fingerId = fingerId, phase = phase, position = new Vector2(x, y) });
             // as the engine does on a phone, a touch is also the mouse for the GUI
             Mouse(x, y);
-            if (phase == TouchPhase.Began || phase == TouchPhase.Ended)
+            if (phase == TouchPhase.Began || phase == TouchPhase.Ended || phase == TouchPhase.Canceled)
             {
                 Key("mouse 0", phase == TouchPhase.Began);
             }
