@@ -51,7 +51,10 @@ public class MenuCalibrate : MenuBase
 		GUILayout.BeginArea(new Rect(0, 0, ContentWidth, ContentHeight));
 
 		float width = Screen.height / 2;
-		pitch = Mathf.Lerp(pitch, (InputHelper.GetPitch() + 90f) / 180, Time.deltaTime*5f);
+		if (Event.current.type == EventType.Repaint)
+		{
+			pitch = Mathf.Lerp(pitch, (InputHelper.GetPitch() + 90f) / 180, Time.deltaTime*5f);
+		}
 		GUI.Box(
 				new Rect(Screen.width / 2 - (width / 2) * 0.7f, Screen.height / 2 - (width / 2), width * 0.7f, width * (1f-pitch)),
 				string.Empty, "GyroHigh");

@@ -226,9 +226,12 @@ public class MenuTests
     {
         Game game = new Game().Do("platform Android", "wait 3", "click Options", "click CALIBRATE", "wait 2");
         float level = game.Controls.First(c => c.Kind == "box").Position.Value.height;
-        game.Do("tilt 45", "wait 2");
+        game.Do("tilt 45", "wait 0.1");
+        float moving = game.Controls.First(c => c.Kind == "box").Position.Value.height;
+        game.Do("wait 2");
         float tilted = game.Controls.First(c => c.Kind == "box").Position.Value.height;
         Assert.True(tilted < level - 20f);
+        Assert.InRange(level - moving, (level - tilted) * 0.3f, (level - tilted) * 0.5f);
 
         game.Do("click CALIBRATE", "wait 2");
         Assert.Equal(0f, InputHelper.GetPitch(), 3);
