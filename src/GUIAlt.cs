@@ -12,19 +12,19 @@ public class GUIAlt : MonoBehaviour
 	    {
             if (Master.ActiveLevel.ActiveAereo.Altitude > Master.ActiveLevel.CurrentStep.AltLimit)
             {
-                ((GUIText)guiText).material = RedMaterial;
+                guiText.material = RedMaterial;
             }
             else
             {
-                ((GUIText) guiText).material = GreenMaterial;
+                guiText.material = GreenMaterial;
             }
         }
 	    else
 	    {
-            ((GUIText)guiText).material = GreenMaterial;
+            guiText.material = GreenMaterial;
         }
         
 
-        ((GUIText)guiText).text = String.Format("{0:#,##0}", ((Master.ActiveLevel.ActiveAereo.Altitude / 0.3048f)));
+        guiText.text = String.Format("{0:#,##0}", Master.ActiveLevel.ActiveAereo.Altitude / 0.3048f);
 	}
 }

@@ -26,8 +26,8 @@ public class GUIBrake : MonoBehaviour
 
     void Awake()
     {
-        brakeBack = (GUITexture)Master.FindInChildrens(transform, "BrakeBack").GetComponent<GUITexture>();
-        brakeFront = (GUITexture)Master.FindInChildrens(transform, "BrakeFront").GetComponent<GUITexture>();
+        brakeBack = Master.FindInChildrens(transform, "BrakeBack").GetComponent<GUITexture>();
+        brakeFront = Master.FindInChildrens(transform, "BrakeFront").GetComponent<GUITexture>();
         hotRect = new Rect(Screen.width - Width, 0f, Width, Height);
 
         var c = brakeBack.color;

@@ -29,7 +29,7 @@ public class GUIDistance : MonoBehaviour
 
             var distance = Vector3.Distance(v, t);
 
-            ((GUIText)guiText).text = string.Format("{0:0.0}", (distance / 1852f));
+            guiText.text = string.Format("{0:0.0}", distance / 1852f);
         }
         else
         {

@@ -52,11 +52,11 @@ public class GUIGear : MonoBehaviour
 
     void Awake()
     {
-        gearDown = (GUITexture)Master.FindInChildrens(transform, "GearDown").GetComponent<GUITexture>();
-        gearUp = (GUITexture)Master.FindInChildrens(transform, "GearUp").GetComponent<GUITexture>();
-        gear0 = (GUITexture)Master.FindInChildrens(transform, "Gear0").GetComponent<GUITexture>();
-        gear1 = (GUITexture)Master.FindInChildrens(transform, "Gear1").GetComponent<GUITexture>();
-        gear2 = (GUITexture)Master.FindInChildrens(transform, "Gear2").GetComponent<GUITexture>();
+        gearDown = Master.FindInChildrens(transform, "GearDown").GetComponent<GUITexture>();
+        gearUp = Master.FindInChildrens(transform, "GearUp").GetComponent<GUITexture>();
+        gear0 = Master.FindInChildrens(transform, "Gear0").GetComponent<GUITexture>();
+        gear1 = Master.FindInChildrens(transform, "Gear1").GetComponent<GUITexture>();
+        gear2 = Master.FindInChildrens(transform, "Gear2").GetComponent<GUITexture>();
 
         var c = gearDown.color;
         c.a = targetA1;

@@ -34,7 +34,7 @@ public class MenuCalibrateInGame : ViewBase
 			}
 		}
 
-		float width = (float)ContentHeight/2;
+		float width = ContentHeight/2;
         float newPitch = ((InputHelper.GetPitch() + 90f) / 180);
         pitch = Mathf.Lerp(pitch, newPitch, (Time.realtimeSinceStartup-lastTime)*5f);
         lastTime = Time.realtimeSinceStartup;

@@ -38,7 +38,7 @@ public class MenuCredits : MenuBase
 		}
 
 		// Back
-		GUI.DrawTexture(new Rect(Master.ActiveGuiSet.Margin, ((float)ContentHeight / 2) - (Master.ActiveGuiSet.IconSize), Master.ActiveGuiSet.IconSize, Master.ActiveGuiSet.IconSize), TextureBack);
+		GUI.DrawTexture(new Rect(Master.ActiveGuiSet.Margin, ContentHeight / 2 - Master.ActiveGuiSet.IconSize, Master.ActiveGuiSet.IconSize, Master.ActiveGuiSet.IconSize), TextureBack);
 		if (GUI.Button(new Rect(0, Master.ActiveGuiSet.IconSize * 4, Master.ActiveGuiSet.IconSize * 4, Screen.height - Master.ActiveGuiSet.IconSize * 4), string.Empty, "ClearSkin"))
 		{
 			this.ActivateMenu("MenuPrincipale");
