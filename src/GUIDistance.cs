@@ -24,10 +24,7 @@ public class GUIDistance : MonoBehaviour
             var own = Master.ActiveLevel.ActiveAircraft.transform;            
             var target = Master.ActiveLevel.RadarCurrentTarget;
 
-            Vector3 v = own.position;
-            Vector3 t = target.position;
-
-            var distance = Vector3.Distance(v, t);
+            var distance = Vector3.Distance(own.position, target.position);
 
             guiText.text = string.Format("{0:0.0}", distance / 1852f);
         }

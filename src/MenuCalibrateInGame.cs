@@ -35,8 +35,7 @@ public class MenuCalibrateInGame : ViewBase
 		}
 
 		float width = ContentHeight/2;
-        float newPitch = ((InputHelper.GetPitch() + 90f) / 180);
-        pitch = Mathf.Lerp(pitch, newPitch, (Time.realtimeSinceStartup-lastTime)*5f);
+        pitch = Mathf.Lerp(pitch, (InputHelper.GetPitch() + 90f) / 180, (Time.realtimeSinceStartup-lastTime)*5f);
         lastTime = Time.realtimeSinceStartup;
 		GUI.Box(
 						new Rect(ContentWidth / 2 - (width / 2) * 0.7f, ContentHeight / 2 - (width / 2), width * 0.7f, width * (1f-pitch)),

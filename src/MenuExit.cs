@@ -17,9 +17,7 @@ public class MenuExit : MenuBase
 				break;
 
 				case "btnOk":
-					GameObject GOMenu = GameObject.Find("MenuPrincipale");
-					MenuStart ms = GOMenu.GetComponent<MenuStart>();
-					ms.StartLevel("quit");
+					GameObject.Find("MenuPrincipale").GetComponent<MenuStart>().StartLevel("quit");
 					action = string.Empty;
 				break;
 			}

@@ -19,15 +19,11 @@ public class MenuFreeFlight : MenuBase
 				break;
 
 				case "btnAirbase":
-					GameObject GOMenu = GameObject.Find("MenuPrincipale");
-					MenuStart ms = GOMenu.GetComponent<MenuStart>();
-					ms.StartLevel("FreeFlight");
+					GameObject.Find("MenuPrincipale").GetComponent<MenuStart>().StartLevel("FreeFlight");
 					action = string.Empty;
 				break;
 				case "btnCarrier":
-					GOMenu = GameObject.Find("MenuPrincipale");
-					ms = GOMenu.GetComponent<MenuStart>();
-					ms.StartLevel("FreeFlightCarrier");
+					GameObject.Find("MenuPrincipale").GetComponent<MenuStart>().StartLevel("FreeFlightCarrier");
 					action = string.Empty;
 				break;
 
@@ -66,16 +62,12 @@ public class MenuFreeFlight : MenuBase
 		GUI.SetNextControlName("btnAirbase");
 		if(GUILayout.Button("Airbase"))
 		{
-			GameObject GOMenu = GameObject.Find("MenuPrincipale");
-			MenuStart ms = GOMenu.GetComponent<MenuStart>();
-			ms.StartLevel("FreeFlight");
+			GameObject.Find("MenuPrincipale").GetComponent<MenuStart>().StartLevel("FreeFlight");
 		}
 		GUI.SetNextControlName("btnCarrier");
 		if(GUILayout.Button("Carrier"))
 		{
-			GameObject GOMenu = GameObject.Find("MenuPrincipale");
-			MenuStart ms = GOMenu.GetComponent<MenuStart>();
-			ms.StartLevel("FreeFlightCarrier");
+			GameObject.Find("MenuPrincipale").GetComponent<MenuStart>().StartLevel("FreeFlightCarrier");
 		}
 		GUI.SetNextControlName("btnSettings");
 		if(GUILayout.Button("Settings"))
