@@ -166,7 +166,7 @@ public class MenuSettings : MenuBase
 		GUILayout.EndArea();
 		
 		// Force the focus
-		if ((Event.current.type != EventType.layout) && (GUI.GetNameOfFocusedControl() != currentFocus))
+		if ((Event.current.type != EventType.Layout) && (GUI.GetNameOfFocusedControl() != currentFocus))
 		{
 			GUI.FocusControl(currentFocus);
 		}
@@ -176,7 +176,7 @@ public class MenuSettings : MenuBase
 	{
 		base.Update();
 		
-		if (WindowState != 0) return;
+		if (WindowState != eMenuWindowState.Active) return;
 		
 		// DOWN
 		if (Input.GetKeyDown(KeyCode.DownArrow))

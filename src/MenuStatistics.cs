@@ -106,7 +106,7 @@ public class MenuStatistics : MenuBase
 	{
 		base.Update();
 		
-		if (WindowState != 0) return;
+		if (WindowState != eMenuWindowState.Active) return;
 		
 		// ESCAPE
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("joystick button 3"))

@@ -8,8 +8,7 @@ namespace UnityEngine
     public enum EventType
     {
         Layout,
-        Repaint,
-        layout = Layout
+        Repaint
     }
 
     public class Event
